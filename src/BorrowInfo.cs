@@ -27,7 +27,7 @@ namespace GarroRen
         internal string Error { get => error; }
         internal bool HasError => !string.IsNullOrEmpty(error);
 
-        private string lmutilPath { get => Path.Combine(Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName), "lmutil.exe"); }
+        private string lmutilPath { get => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "lmutil.exe"); }
 
         private string GetArguments(string server)
         {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using GarroRen.Properties;
 
@@ -110,6 +111,52 @@ namespace GarroRen
 
             return strRetval;
         }
+    }
+
+    // ネイティブのライセンスサーバー情報取得(32bit)
+    internal static class alfaLMWrapper32
+    {
+        private const string DllName = "alfaLMWrapper32.dll";
+
+        [DllImport(DllName, CharSet = CharSet.Unicode)]
+        internal static extern IntPtr LmGetLicenseCaptionW(string appName);
+
+        [DllImport(DllName, CharSet = CharSet.Unicode)]
+        internal static extern IntPtr LmFindFirstLicenseW(out IntPtr appName);
+
+        [DllImport(DllName, CharSet = CharSet.Unicode)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        internal static extern bool LmFindNextLicenseW(IntPtr handle, out IntPtr appName);
+
+        [DllImport(DllName)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        internal static extern bool LmFindCloseLicense(IntPtr handle);
+
+        [DllImport(DllName, CharSet = CharSet.Unicode)]
+        internal static extern IntPtr LmGetAppNameFromFeatureNameW(string featureName);
+    }
+
+    // ネイティブのライセンスサーバー情報取得(64bit)
+    internal static class alfaLMWrapper64
+    {
+        private const string DllName = "alfaLMWrapper64.dll";
+
+        [DllImport(DllName, CharSet = CharSet.Unicode)]
+        internal static extern IntPtr LmGetLicenseCaptionW(string appName);
+
+        [DllImport(DllName, CharSet = CharSet.Unicode)]
+        internal static extern IntPtr LmFindFirstLicenseW(out IntPtr appName);
+
+        [DllImport(DllName, CharSet = CharSet.Unicode)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        internal static extern bool LmFindNextLicenseW(IntPtr handle, out IntPtr appName);
+
+        [DllImport(DllName)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        internal static extern bool LmFindCloseLicense(IntPtr handle);
+
+        [DllImport(DllName, CharSet = CharSet.Unicode)]
+        internal static extern IntPtr LmGetAppNameFromFeatureNameW(string featureName);
     }
 
     internal class FontSizeComboBox : ComboBox

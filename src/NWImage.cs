@@ -178,7 +178,7 @@ namespace GarroRen
                     stream.Dispose();
                     // With vertical order the layout fills down a column before moving right.
                     // Otherwise it fills across a row before moving down.
-                    if (PageOrder.Vertically == settings.PageOrder)
+                    if (PageOrder.Tateyoko == settings.PageOrder)
                     {
                         cellNoV++;
                         if (cellNoV >= settings.ArrayCounts.RowCount)

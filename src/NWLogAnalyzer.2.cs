@@ -50,6 +50,22 @@ namespace GarroRen
     }
     #endregion
 
+    #region Action
+    /// <summary>
+    /// The event words the analyzer writes. The declared order is the order of events that share
+    /// one timestamp; the default value is none of them.
+    /// </summary>
+    enum Action
+    {
+        None,
+        RESET,
+        OUT,
+        IN,
+        SHUTDOWN,
+        DENIED,
+    }
+    #endregion
+
     #region NWLogItem
 
     /// <summary>

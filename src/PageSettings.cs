@@ -1,6 +1,15 @@
 namespace GarroRen
 {
     /// <summary>
+    /// ページの並び順
+    /// Tateyoko: 縦に並べてから横へ、Yokotate: 横に並べてから縦へ
+    /// </summary>
+    enum PageOrder
+    {
+        Tateyoko,
+        Yokotate
+    }
+    /// <summary>
     /// ページ設定のクラス
     /// </summary>
     class PageSettings

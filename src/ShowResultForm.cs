@@ -303,6 +303,10 @@ namespace GarroRen
                         checkBox_filter.Checked = (v != 0);
                     }
                 }
+                if (lastData.GetString(LastDataServer, out s))
+                {
+                    textBox_server.Text = s;
+                }
             }
             // The filter restores its own settings even when the user page was removed.
             Filter.LoadLastData();
@@ -339,6 +343,7 @@ namespace GarroRen
                     lastData.SetString(LastDataOutputType2, GetOutputType(comboBox_type2).ToString());
                     lastData.SetDWord(LastDataUseFilter, checkBox_filter.Checked ? 1 : 0);
                 }
+                lastData.SetString(LastDataServer, textBox_server.Text);
             }
             Filter.SaveLastData();
         }
@@ -419,10 +424,11 @@ namespace GarroRen
                     settings.Start = dateTimePicker_start2.Value;
                     settings.End = dateTimePicker_end2.Value;
                     break;
-                // The borrow result sets only ResultType; feature, dates and output type stay as
-                // the constructor left them.
+                // The borrow result sets only ResultType and the server; feature, dates and output
+                // type stay as the constructor left them.
                 case TabType.Borrow:
                     settings.ResultType = ShowResultSettings.ShowResultType.Borrow;
+                    settings.LicenseServer = textBox_server.Text;
                     break;
                 default:
                     // Error

@@ -5,6 +5,24 @@ using System.Linq;
 namespace GarroRen
 {
     /// <summary>
+    /// 出力対象項目
+    /// </summary>
+    enum TargetPage
+    {
+        All,
+        Current,
+        Specified
+    }
+    /// <summary>
+    /// 出力対象ページ設定の結果
+    /// </summary>
+    enum SetTargetPagesResult
+    {
+        OK,
+        InvalidPage,
+        InvalidFormat
+    }
+    /// <summary>
     /// 出力対象項目のクラス
     /// </summary>
     class TargetPages

@@ -4,6 +4,15 @@ using System.Collections.Generic;
 namespace GarroRen
 {
     /// <summary>
+    /// A span of time from Start to End.
+    /// </summary>
+    internal class DateTimeSpan
+    {
+        internal DateTime Start { get; set; }
+        internal DateTime End { get; set; }
+    }
+
+    /// <summary>
     /// All of one user's spans of holding a feature.
     /// </summary>
     internal class UsageByUser
