@@ -56,6 +56,9 @@ namespace GarroRen
             this.label6 = new System.Windows.Forms.Label();
             this.label7 = new System.Windows.Forms.Label();
             this.label5 = new System.Windows.Forms.Label();
+            this.tabPage_borrow = new System.Windows.Forms.TabPage();
+            this.textBox_server = new System.Windows.Forms.TextBox();
+            this.label10 = new System.Windows.Forms.Label();
             this.button_show = new System.Windows.Forms.Button();
             this.button_exit = new System.Windows.Forms.Button();
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
@@ -67,6 +70,7 @@ namespace GarroRen
             this.tabPage_user.SuspendLayout();
             this.groupBox6.SuspendLayout();
             this.groupBox3.SuspendLayout();
+            this.tabPage_borrow.SuspendLayout();
             this.SuspendLayout();
             // 
             // groupBox1
@@ -149,6 +153,7 @@ namespace GarroRen
             resources.ApplyResources(this.tabControl1, "tabControl1");
             this.tabControl1.Controls.Add(this.tabPage_usage);
             this.tabControl1.Controls.Add(this.tabPage_user);
+            this.tabControl1.Controls.Add(this.tabPage_borrow);
             this.tabControl1.Name = "tabControl1";
             this.tabControl1.SelectedIndex = 0;
             this.tabControl1.SelectedIndexChanged += new System.EventHandler(this.tabControl1_SelectedIndexChanged);
@@ -350,6 +355,25 @@ namespace GarroRen
             resources.ApplyResources(this.label5, "label5");
             this.label5.Name = "label5";
             // 
+            // tabPage_borrow
+            // 
+            resources.ApplyResources(this.tabPage_borrow, "tabPage_borrow");
+            this.tabPage_borrow.Controls.Add(this.textBox_server);
+            this.tabPage_borrow.Controls.Add(this.label10);
+            this.tabPage_borrow.Name = "tabPage_borrow";
+            this.tabPage_borrow.UseVisualStyleBackColor = true;
+            // 
+            // textBox_server
+            // 
+            resources.ApplyResources(this.textBox_server, "textBox_server");
+            this.textBox_server.Name = "textBox_server";
+            this.textBox_server.TextChanged += new System.EventHandler(this.textBox_server_TextChanged);
+            // 
+            // label10
+            // 
+            resources.ApplyResources(this.label10, "label10");
+            this.label10.Name = "label10";
+            // 
             // button_show
             // 
             resources.ApplyResources(this.button_show, "button_show");
@@ -392,6 +416,8 @@ namespace GarroRen
             this.groupBox6.PerformLayout();
             this.groupBox3.ResumeLayout(false);
             this.groupBox3.PerformLayout();
+            this.tabPage_borrow.ResumeLayout(false);
+            this.tabPage_borrow.PerformLayout();
             this.ResumeLayout(false);
 
         }
@@ -439,5 +465,8 @@ namespace GarroRen
         private System.Windows.Forms.TextBox textBox_logstart;
         private System.Windows.Forms.Button button_filter;
         private System.Windows.Forms.CheckBox checkBox_filter;
+        private System.Windows.Forms.TabPage tabPage_borrow;
+        private System.Windows.Forms.TextBox textBox_server;
+        private System.Windows.Forms.Label label10;
     }
 }
