@@ -329,6 +329,7 @@ namespace GarroRen
                             tmpResult = change.UsedCount;
                         }
                         preCount = change.UsedCount;
+                        tmpUsageStartIndex = i + 1;
                     }
                     usageResults.Add(tmpResult);
                 }

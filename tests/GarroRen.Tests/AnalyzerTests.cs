@@ -35,6 +35,18 @@ namespace GarroRen.Tests
             return DateTime.ParseExact(time, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
         }
 
+        /// <summary>
+        /// NWLogBaseAnalyzer runs the analyzer beside the GarroRen assembly and shows a message box when
+        /// it can't, which would block the run: fail first if the analyzer is not there (as happens when
+        /// xunit shadow-copies the assemblies).
+        /// </summary>
+        static NWLogAnalyzer NewAnalyzer(params string[] logs)
+        {
+            string beside = Path.Combine(Path.GetDirectoryName(typeof(NWLogAnalyzer).Assembly.Location), "IxvidexLicenseLogAnalyzeRLM.exe");
+            Assert.True(File.Exists(beside), beside + " is missing");
+            return new NWLogAnalyzer { LogFiles = new List<string>(logs) };
+        }
+
         static NWLogItems Replay(params string[] lines)
         {
             var items = new NWLogItems();
@@ -95,7 +107,7 @@ namespace GarroRen.Tests
                 " 9:30:00 (vend) OUT: \"sim\" erin@pc5",
                 "10:45:00 (vend) IN: \"sim\" erin@pc5");
             // The later log first: only sorting puts the restart after dave's checkout.
-            var analyzer = new NWLogAnalyzer { LogFiles = new List<string> { second, first } };
+            var analyzer = NewAnalyzer(second, first);
 
             Assert.True(analyzer.Analyze("test"));
 
@@ -119,7 +131,7 @@ namespace GarroRen.Tests
             string log = WriteLog("one.log",
                 " 8:00:00 (lmgrd) TIMESTAMP 3/2/2026",
                 " 9:10:00 (vend) OUT: \"cad\" alice@pc1");
-            var analyzer = new NWLogAnalyzer { LogFiles = new List<string> { log, Path.Combine(dir, "missing.log") } };
+            var analyzer = NewAnalyzer(log, Path.Combine(dir, "missing.log"));
 
             Assert.False(analyzer.Analyze("test"));
         }

@@ -45,6 +45,17 @@ namespace GarroRen.Tests
         }
 
         [Fact]
+        public void ALevelEndingOnABorderIsNotReadAgainInTheNextBucket()
+        {
+            var results = TestLog.Replay(
+                "2026-12-14,09:10:00,OUT,ven,cad,alice@pc1",
+                "2026-12-14,09:20:00,OUT,ven,cad,bob@pc2",
+                "2026-12-14,10:00:00,RESET,ven,,");
+            var r = results.GetResults(TestLog.Feature(results, "cad")).GetUsageResult(new DateTime(2026, 12, 14, 9, 0, 0), new DateTime(2026, 12, 14, 12, 0, 0), Unit.Hour);
+            Assert.Equal(new[] { 2, 0 }, r.UsageCount);
+        }
+
+        [Fact]
         public void NoDataAfterTheStartGivesNull()
         {
             Assert.Null(Get(new DateTime(2026, 12, 17), new DateTime(2026, 12, 18), Unit.Day));
