@@ -318,7 +318,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 			}
 			if (f.Length == 0)
 			{
-				return value.ToString();
+				return value.ToString("0.##");
 			}
 			try
 			{
@@ -326,7 +326,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 			}
 			catch (FormatException)
 			{
-				return value.ToString();
+				return value.ToString("0.##");
 			}
 		}
 
