@@ -491,9 +491,8 @@ namespace GarroRen
             UpdateControlStates();
         }
         /// <summary>
-        /// Each early return on unparsable text or a value below 1 leaves m_CloseReason unchanged.
-        /// The closing checks and the save are then skipped for this close, although the horizontal
-        /// values may already be stored in Fonts.
+        /// Each early return on unparsable text or a value below 1 leaves m_CloseReason unchanged
+        /// and the dialog open, although the horizontal values may already be stored in Fonts.
         /// </summary>
         private void button_ok_Click(object sender, EventArgs e)
         {
@@ -543,6 +542,9 @@ namespace GarroRen
             Fonts.VerticalAxisLabelAutoFit = autoFit;
 
             m_CloseReason = DialogResult.OK;
+            // Closing is asked for only now, so OnFormClosing checks the sizes just parsed (Mono
+            // raises FormClosing as soon as a button's DialogResult is set, before Click).
+            DialogResult = DialogResult.OK;
         }
 
         private void button_cancel_Click(object sender, EventArgs e)
@@ -687,7 +689,6 @@ namespace GarroRen
             // button_ok
             // 
             resources.ApplyResources(this.button_ok, "button_ok");
-            this.button_ok.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.button_ok.Name = "button_ok";
             this.button_ok.UseVisualStyleBackColor = true;
             this.button_ok.Click += new System.EventHandler(this.button_ok_Click);
