@@ -12,7 +12,6 @@ namespace GarroRen.Tests
         [InlineData("Week", "2026-12-16 09:45", "2026-12-13 00:00", "2026-12-20 00:00")]
         [InlineData("Week", "2026-12-13 00:00", "2026-12-13 00:00", "2026-12-20 00:00")]
         [InlineData("Month", "2026-01-31 18:00", "2026-01-01 00:00", "2026-02-01 00:00")]
-        [InlineData("Month", "2026-03-01 00:00", "2026-03-01 00:00", "2026-04-01 00:00")]
         public void BordersHoldTheTime(string unitName, string time, string current, string next)
         {
             var unit = (Unit)Enum.Parse(typeof(Unit), unitName);

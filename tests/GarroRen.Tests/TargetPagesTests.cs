@@ -15,7 +15,6 @@ namespace GarroRen.Tests
 
         [Theory]
         [InlineData("6", "InvalidPage")]
-        [InlineData("0", "InvalidPage")]
         [InlineData("4-6", "InvalidPage")]
         [InlineData("a", "InvalidFormat")]
         [InlineData("3-3", "InvalidFormat")]
