@@ -47,21 +47,9 @@ namespace GarroRen.Tests
             return new NWLogAnalyzer { LogFiles = new List<string>(logs) };
         }
 
-        static NWLogItems Replay(params string[] lines)
-        {
-            var items = new NWLogItems();
-            foreach (var line in lines)
-            {
-                items.Add(line);
-            }
-            items.Sort();
-            items.Analyze();
-            return items;
-        }
-
         static FeatureResults Results(AnalyzedResults results, string feature)
         {
-            return results.GetResults(results.GetFeatures().Single(f => f.Name == feature));
+            return results.GetResults(TestLog.Feature(results, feature));
         }
 
         /// <summary>
@@ -139,13 +127,13 @@ namespace GarroRen.Tests
         [Fact]
         public void SameUserTwiceCountsOnceUntilTheLastIn()
         {
-            var items = Replay(
+            var items = TestLog.Replay(
                 "2026-03-02,09:10:00,OUT,vend,cad,alice@pc1",
                 "2026-03-02,09:20:00,OUT,vend,cad,alice@pc1",
                 "2026-03-02,10:10:00,IN,vend,cad,alice@pc1",
                 "2026-03-02,11:10:00,IN,vend,cad,alice@pc1");
 
-            var cad = Results(items.ResultDict, "cad");
+            var cad = Results(items, "cad");
             Assert.Equal(new[] { 1, 1, 1 }, Hourly(cad).UsageCount);
             Assert.Equal(new[] { "alice 03-02 09:10-03-02 11:10" }, Spans(cad));
         }
@@ -153,20 +141,20 @@ namespace GarroRen.Tests
         [Fact]
         public void InWithoutOutIsIgnored()
         {
-            var items = Replay(
+            var items = TestLog.Replay(
                 "2026-03-02,09:00:00,IN,vend,cad,bob@pc2",
                 "2026-03-02,09:10:00,OUT,vend,cad,alice@pc1",
                 "2026-03-02,10:10:00,IN,vend,cad,alice@pc1",
                 "2026-03-02,10:20:00,IN,vend,sim,bob@pc2");
 
-            Assert.Equal(new[] { "cad" }, items.ResultDict.GetFeatures().Select(f => f.Name));
-            Assert.Equal(new[] { "alice 03-02 09:10-03-02 10:10" }, Spans(Results(items.ResultDict, "cad")));
+            Assert.Equal(new[] { "cad" }, items.GetFeatures().Select(f => f.Name));
+            Assert.Equal(new[] { "alice 03-02 09:10-03-02 10:10" }, Spans(Results(items, "cad")));
         }
 
         [Fact]
         public void ResetEndsEveryCheckoutOfItsVendorOnly()
         {
-            var items = Replay(
+            var items = TestLog.Replay(
                 "2026-03-02,09:10:00,OUT,vend,cad,alice@pc1",
                 "2026-03-02,09:20:00,OUT,vend,sim,bob@pc2",
                 "2026-03-02,09:30:00,OUT,other,gis,carol@pc3",
@@ -174,7 +162,7 @@ namespace GarroRen.Tests
                 "2026-03-02,10:30:00,IN,vend,cad,alice@pc1",
                 "2026-03-02,11:00:00,IN,other,gis,carol@pc3");
 
-            var results = items.ResultDict;
+            var results = items;
             Assert.Equal(new[] { "alice 03-02 09:10-03-02 10:00" }, Spans(Results(results, "cad")));
             Assert.Equal(new[] { "bob 03-02 09:20-03-02 10:00" }, Spans(Results(results, "sim")));
             Assert.Equal(new[] { "carol 03-02 09:30-03-02 11:00" }, Spans(Results(results, "gis")));
@@ -183,23 +171,23 @@ namespace GarroRen.Tests
         [Fact]
         public void ShutdownEndsTheCheckout()
         {
-            var items = Replay(
+            var items = TestLog.Replay(
                 "2026-03-02,09:10:00,OUT,vend,cad,alice@pc1",
                 "2026-03-02,10:10:00,SHUTDOWN,vend,cad,alice@pc1",
                 "2026-03-02,11:10:00,IN,vend,cad,alice@pc1");
 
-            Assert.Equal(new[] { "alice 03-02 09:10-03-02 10:10" }, Spans(Results(items.ResultDict, "cad")));
+            Assert.Equal(new[] { "alice 03-02 09:10-03-02 10:10" }, Spans(Results(items, "cad")));
         }
 
         [Fact]
         public void DeniedCountsDenialsAndNoUsage()
         {
-            var items = Replay(
+            var items = TestLog.Replay(
                 "2026-03-02,09:30:00,DENIED,vend,cad,carol@pc3",
                 "2026-03-02,09:40:00,DENIED,vend,cad,carol@pc3",
                 "2026-03-02,11:10:00,DENIED,vend,cad,carol@pc3");
 
-            var cad = Hourly(Results(items.ResultDict, "cad"));
+            var cad = Hourly(Results(items, "cad"));
             Assert.Equal(new[] { 2, 0, 1 }, cad.DeniedCount);
             Assert.Equal(new[] { 0, 0, 0 }, cad.UsageCount);
         }
@@ -208,7 +196,7 @@ namespace GarroRen.Tests
         public void EventsAtOneTimeGoResetThenOutThenIn()
         {
             // Written in the reverse order at 10:00: an IN before its OUT, an OUT before the RESET.
-            var items = Replay(
+            var items = TestLog.Replay(
                 "2026-03-02,09:10:00,OUT,vend,cad,bob@pc2",
                 "2026-03-02,10:00:00,IN,vend,cad,alice@pc1",
                 "2026-03-02,10:00:00,OUT,vend,cad,alice@pc1",
@@ -218,7 +206,7 @@ namespace GarroRen.Tests
 
             Assert.Equal(
                 new[] { "alice 03-02 10:00-03-02 10:00", "bob 03-02 09:10-03-02 10:00", "carol 03-02 10:00-03-02 11:00" },
-                Spans(Results(items.ResultDict, "cad")));
+                Spans(Results(items, "cad")));
         }
     }
 }
