@@ -499,9 +499,14 @@ namespace GarroRen
 
                 // Past end, only a user's first event is still processed, and only if it is a
                 // return. It closes a session that crosses end and has no earlier event in range,
-                // using start as its open time.
+                // using start as its open time and end as its close time.
                 if ((end < usage.Time) && (showWarn || usage.InUse))
                 {
+                    continue;
+                }
+                if (end < usage.Time)
+                {
+                    AddSpan(spanDict, usage.User, start, end);
                     continue;
                 }
 

@@ -52,19 +52,19 @@ namespace GarroRen
         }
 
         /// <summary>
-        /// This comparison is case-sensitive, unlike isPDF and FilterIndex, so "PNG" or "BMP" falls
-        /// through to EmfPlus. A PDF also ends up here, but the PDF path always renders EmfPlus
+        /// This comparison ignores case, as isPDF and FilterIndex do, so "PNG" or "BMP" is saved in
+        /// that format. A PDF falls through to EmfPlus, but the PDF path always renders EmfPlus
         /// itself and never uses this.
         /// </summary>
         ChartImageFormat ChartImageFormat
         {
             get
             {
-                if (0 == String.Compare(Extension, "bmp"))
+                if (0 == String.Compare(Extension, "bmp", true))
                 {
                     return ChartImageFormat.Bmp;
                 }
-                if (0 == String.Compare(Extension, "png"))
+                if (0 == String.Compare(Extension, "png", true))
                 {
                     return ChartImageFormat.Png;
                 }

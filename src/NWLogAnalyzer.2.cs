@@ -316,8 +316,8 @@ namespace GarroRen
         }
 
         /// <summary>
-        /// Removes only the named user, but then drops the whole feature entry. Any other users
-        /// still holding that feature are forgotten without a change being recorded.
+        /// Removes only the named user. The feature entry is dropped once no user holds it, so
+        /// each other holder's own SHUTDOWN line still ends that holder's use.
         /// </summary>
         bool addShutdown(NWLogItem item, Dictionary<Feature, Dictionary<User, int>> dict)
         {
@@ -327,7 +327,10 @@ namespace GarroRen
                 userList.Remove(item.User);
                 resultDict.entryChangeUsage(item, userList.Count);
                 resultDict.entryChangeUserUsage(item, false);
-                dict.Remove(item.Feature);
+                if (userList.Count == 0)
+                {
+                    dict.Remove(item.Feature);
+                }
             }
             return true;
         }

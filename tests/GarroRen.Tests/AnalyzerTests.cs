@@ -169,14 +169,20 @@ namespace GarroRen.Tests
         }
 
         [Fact]
-        public void ShutdownEndsTheCheckout()
+        public void ShutdownEndsTheCheckoutOfEachHolder()
         {
             var items = TestLog.Replay(
                 "2026-03-02,09:10:00,OUT,vend,cad,alice@pc1",
+                "2026-03-02,09:20:00,OUT,vend,cad,bob@pc2",
                 "2026-03-02,10:10:00,SHUTDOWN,vend,cad,alice@pc1",
-                "2026-03-02,11:10:00,IN,vend,cad,alice@pc1");
+                "2026-03-02,10:10:00,SHUTDOWN,vend,cad,bob@pc2",
+                "2026-03-02,11:10:00,IN,vend,cad,alice@pc1",
+                // A denial carries the graph into the hour after the shutdown.
+                "2026-03-02,11:20:00,DENIED,vend,cad,carol@pc3");
 
-            Assert.Equal(new[] { "alice 03-02 09:10-03-02 10:10" }, Spans(Results(items, "cad")));
+            var cad = Results(items, "cad");
+            Assert.Equal(new[] { 2, 2, 0 }, Hourly(cad).UsageCount);
+            Assert.Equal(new[] { "alice 03-02 09:10-03-02 10:10", "bob 03-02 09:20-03-02 10:10" }, Spans(cad));
         }
 
         [Fact]

@@ -56,14 +56,14 @@ namespace GarroRen.Tests
         }
 
         [Fact]
-        public void ASpanOverTheWholeRangeRunsFromTheStartToItsReturn()
+        public void ASpanOverTheWholeRangeRunsFromTheStartToTheEnd()
         {
             Out(alice, "08:00");
             In(alice, "13:00");
             // Never returned: closed at the end.
             Out(bob, "10:00");
 
-            Assert.Equal(new[] { "alice@pc1 09:00-13:00", "bob@pc2 10:00-12:00" }, Spans());
+            Assert.Equal(new[] { "alice@pc1 09:00-12:00", "bob@pc2 10:00-12:00" }, Spans());
         }
 
         [Fact]
