@@ -89,6 +89,7 @@ namespace GarroRen
 				// falls back to the last value before the loop ran past the data.
 				for (var i = 0; i < Position; i++)
 				{
+					lastPos = min;
 					min = AxisRange.NextValue(min, 1);
 					if (min >= AxisMax)
 					{
@@ -166,6 +167,7 @@ namespace GarroRen
 			}
 
 			hScrollBar.Value = 0;
+			Position = 0;
 			hScrollBar.LargeChange = AxisRange.Value;
 			// Maximum includes LargeChange - 1 because a WinForms scroll bar only reaches Maximum
 			// - LargeChange + 1 by the user.

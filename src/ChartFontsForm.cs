@@ -244,7 +244,8 @@ namespace GarroRen
         /// <summary>
         /// button_ok_Click runs before this and copies the parsed sizes into Fonts, so these checks
         /// test what was typed. Setting e.Cancel keeps the dialog open, and OnFormClosed, and
-        /// therefore the save, does not run.
+        /// therefore the save, does not run. The OK press is then used up, so a later close from
+        /// the title bar is neither checked nor saved.
         /// </summary>
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
@@ -254,6 +255,7 @@ namespace GarroRen
             {
                 return;
             }
+            m_CloseReason = DialogResult.None;
 
             ChartAutoFitLabel autoFitLabel = Fonts.HorizontalAxisLabelAutoFit;
             if (autoFitLabel.IsAutoFit)
@@ -326,6 +328,7 @@ namespace GarroRen
                     return;
                 }
             }
+            m_CloseReason = DialogResult.OK;
         }
 
         /// <summary>

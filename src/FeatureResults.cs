@@ -273,9 +273,9 @@ namespace GarroRen
             if (0 < this.usageList.Count)
             {
                 // Seeds the running count with the level in force when the first bucket opens: the
-                // entry at the start index if it is first or sits on startBorder, otherwise the
-                // entry just before it. With an empty list the seed stays 0.
-                if ((0 == usageStartIndex) || (startBorder == this.usageList[0].Time))
+                // first entry if none lies at or before start, otherwise the last one that does.
+                // With an empty list the seed stays 0.
+                if (0 == usageStartIndex)
                 {
                     preCount = this.usageList[usageStartIndex].UsedCount;
                 }

@@ -138,7 +138,7 @@ namespace GarroRen
             pages.Sort();
             var imageStreams = new List<Stream>();
             // One buffer is reused for each page; every page is copied into its own stream because
-            // the buffer is rewound and overwritten on the next page.
+            // the buffer is emptied and overwritten on the next page.
             using (var ms = new MemoryStream(18))
             {
                 chartAxes.TargetAxis(chart.ChartAreas[0]);
@@ -153,6 +153,7 @@ namespace GarroRen
                     MemoryStream img = new MemoryStream((int)ms.Length);
                     ms.CopyTo(img);
                     ms.Position = 0;
+                    ms.SetLength(0);
                     img.Position = 0;
                     imageStreams.Add(img);
                 }

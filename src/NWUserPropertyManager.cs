@@ -89,15 +89,16 @@ namespace GarroRen
                 var propertiesByFullName = new Dictionary<string, string[]>(StringComparer.InvariantCultureIgnoreCase);
                 var propertiesByUserName = new Dictionary<string, string[]>(StringComparer.InvariantCultureIgnoreCase);
                 var propertiesByComputerName = new Dictionary<string, string[]>(StringComparer.InvariantCultureIgnoreCase);
+                var headerRead = false;
                 while (stream.Peek() != -1)
                 {
                     var line = stream.ReadLine();
-                    // The first line read is the header. An empty header after "USER/PC" leaves
-                    // newHeaders empty, so the next line is tried as a header too.
-                    if (newHeaders.Count == 0)
+                    // The first line read is the header, even one with no column after "USER/PC".
+                    if (!headerRead)
                     {
                         if (!ReadHeaders(newHeaders, line))
                             return false;
+                        headerRead = true;
                         continue;
                     }
                     ReadProperties(propertiesByFullName, propertiesByUserName, propertiesByComputerName, line);

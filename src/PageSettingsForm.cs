@@ -48,8 +48,8 @@ namespace GarroRen
         private PageSettings Settings { get; }
         private int PageCount { get; }
         /// <summary>
-        /// With one page, LoadLastData skips the stored target page, and SaveLastData writes none
-        /// of the target page, page list, order or grid counts.
+        /// With one page, LoadLastData skips the stored target page and grid counts, and
+        /// SaveLastData writes none of the target page, page list, order or grid counts.
         /// </summary>
         private bool CurrentPageOnly => PageCount == 1;
 
@@ -363,12 +363,12 @@ namespace GarroRen
                         }
                     }
                     // Counts are not range-checked here; GetSettingsFromControls validates them on
-                    // OK.
-                    if (lastdata.GetUInt(LastData_RowCount, out var rowcount))
+                    // OK. A single-page dialog keeps its locked 1 x 1.
+                    if (!CurrentPageOnly && lastdata.GetUInt(LastData_RowCount, out var rowcount))
                     {
                         textBox_rowcount.Text = rowcount.ToString();
                     }
-                    if (lastdata.GetUInt(LastData_ColCount, out var colcount))
+                    if (!CurrentPageOnly && lastdata.GetUInt(LastData_ColCount, out var colcount))
                     {
                         textBox_colcount.Text = colcount.ToString();
                     }

@@ -80,6 +80,22 @@ namespace GarroRen.Tests
         }
 
         [Fact]
+        public void APagePastTheDataShowsTheLastWindowAndAnEditStartsOnTheFirstPage()
+        {
+            EditAxes(find => ((CheckBox)find("checkBox_default")).Checked = false);
+            axes.ScrollChart(chart, 3, 3);
+            Assert.Equal(new DateTime(2026, 3, 1).ToOADate(), AxisX.Minimum);
+
+            bar.Value = 1;
+            axes.ScrollChart(chart, bar);
+            EditAxes(find => ((CheckBox)find("checkBox_default")).Checked = true);
+            EditAxes(find => ((CheckBox)find("checkBox_default")).Checked = false);
+            Assert.Equal(0, bar.Value);
+            Assert.EndsWith("\n( 1 / 3 )", Title);
+            Assert.Equal(Start.ToOADate(), AxisX.Minimum);
+        }
+
+        [Fact]
         public void TwoWeekRangeThenDefaultShowsTheWholeRange()
         {
             EditAxes(find =>

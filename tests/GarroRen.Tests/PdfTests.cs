@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.Content;
@@ -65,6 +67,66 @@ namespace GarroRen.Tests
             Assert.True(first[1].Y < first[0].Y);
             Assert.True(first[2].X > first[0].X);
             Assert.Single(ImageOrigins(doc.Pages[1]));
+        }
+
+        /// <summary>
+        /// Opens the page settings dialog as NWImage does, types the grid counts when given and
+        /// presses OK.
+        /// </summary>
+        static PageSettings ChoosePageSettings(int pageCount, string columns, string rows)
+        {
+            var settings = new PageSettings();
+            using (var timer = new Timer { Interval = 50 })
+            using (var dlg = new PageSettingsForm(settings, pageCount))
+            {
+                timer.Tick += (s, e) =>
+                {
+                    if (!dlg.Visible)
+                    {
+                        return;
+                    }
+                    timer.Stop();
+                    if (columns != null)
+                    {
+                        dlg.Controls.Find("textBox_colcount", true).Single().Text = columns;
+                        dlg.Controls.Find("textBox_rowcount", true).Single().Text = rows;
+                    }
+                    ((Button)dlg.Controls.Find("button_ok", true).Single()).PerformClick();
+                };
+                timer.Start();
+                Assert.Equal(DialogResult.OK, dlg.ShowDialog());
+            }
+            return settings;
+        }
+
+        [Fact]
+        public void ASinglePageIsNotTiledByTheGridOfAnEarlierSave()
+        {
+            Assert.Equal(4, ChoosePageSettings(3, "2", "2").ArrayCounts.CellCount);
+            Assert.Equal(1, ChoosePageSettings(1, null, null).ArrayCounts.CellCount);
+        }
+
+        [Fact]
+        public void EachPageImageHoldsOnlyItsOwnPage()
+        {
+            var chart = new Chart();
+            var area = chart.ChartAreas.Add("ChartArea1");
+            area.AxisX.Minimum = new DateTime(2026, 1, 1).ToOADate();
+            area.AxisX.Maximum = new DateTime(2026, 4, 1).ToOADate();
+            var series = chart.Series.Add("s");
+            series.ChartType = SeriesChartType.Line;
+            for (int day = 1; day <= 31; day++)
+            {
+                series.Points.AddXY(new DateTime(2026, 1, day).ToOADate(), day % 5);
+            }
+            var axes = new ChartAxes(area.AxisX) { UseDefaultValue = false };
+
+            var all = ChartUtilities.GetChartImageStreams(chart, axes, new List<int> { 0, 1, 2 }, 3);
+            for (int page = 0; page < 3; page++)
+            {
+                var alone = ChartUtilities.GetChartImageStreams(chart, axes, new List<int> { page }, 3)[0];
+                Assert.Equal(((MemoryStream)alone).ToArray(), ((MemoryStream)all[page]).ToArray());
+            }
         }
 
         [Fact]

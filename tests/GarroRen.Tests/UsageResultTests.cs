@@ -56,6 +56,26 @@ namespace GarroRen.Tests
         }
 
         [Fact]
+        public void ACheckoutAtTheStartSeedsTheFirstBucket()
+        {
+            var results = TestLog.Replay(
+                "2026-12-14,00:00:00,OUT,ven,cad,alice@pc1",
+                "2026-12-14,03:30:00,OUT,ven,cad,bob@pc2",
+                "2026-12-14,04:30:00,IN,ven,cad,bob@pc2");
+            var r = results.GetResults(TestLog.Feature(results, "cad")).GetUsageResult(new DateTime(2026, 12, 14), new DateTime(2026, 12, 15), Unit.Hour);
+            Assert.Equal(new[] { 1, 1, 1, 2, 2 }, r.UsageCount);
+
+            // Only usage at the start, then denials: the level at the start is kept.
+            results = TestLog.Replay(
+                "2026-12-14,00:00:00,OUT,ven,cad,alice@pc1",
+                "2026-12-14,10:00:00,DENIED,ven,cad,carol@pc3",
+                "2026-12-15,09:00:00,DENIED,ven,cad,carol@pc3");
+            r = results.GetResults(TestLog.Feature(results, "cad")).GetUsageResult(new DateTime(2026, 12, 14), new DateTime(2026, 12, 15), Unit.Day);
+            Assert.Equal(new[] { 1, 1 }, r.UsageCount);
+            Assert.Equal(new[] { 1, 1 }, r.DeniedCount);
+        }
+
+        [Fact]
         public void NoDataAfterTheStartGivesNull()
         {
             Assert.Null(Get(new DateTime(2026, 12, 17), new DateTime(2026, 12, 18), Unit.Day));
