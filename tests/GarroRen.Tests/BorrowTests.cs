@@ -2,6 +2,8 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace GarroRen.Tests
@@ -45,6 +47,38 @@ namespace GarroRen.Tests
                 },
                 info.BorrowStates.Select(b => string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} {3} {4} {5:yyyy-MM-ddTHH:mm:ss} {6:yyyy-MM-ddTHH:mm:ss}",
                     b.VendorName, b.FeatureName, b.UserName, b.HostName, b.DisplayName, b.Start, b.End)));
+        }
+
+        [Fact]
+        public void TheBorrowTabAsksTheServerTheUserNamed()
+        {
+            string server = Path.Combine(dir, "named.txt");
+            File.WriteAllLines(server, new[] { "vendA featX alice pc1 disp1 2026-12-01T09:00 2026-12-20T18:00" });
+            string shown = null;
+            using (var form = new ShowResultForm(TestLog.Replay("2026-12-14,09:00:00,OUT,ven,cad,alice@pc1")))
+            using (var timer = new Timer { Interval = 50 })
+            {
+                form.Show();
+                T Field<T>(string name) => (T)typeof(ShowResultForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                Field<TabControl>("tabControl1").SelectedTab = Field<TabPage>("tabPage_borrow");
+                Field<TextBox>("textBox_server").Text = server;
+                // Closes the borrow list, or a message box, that the show button opens.
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible);
+                    if (dialog == null)
+                    {
+                        return;
+                    }
+                    timer.Stop();
+                    shown = string.Join(" ", dialog.Controls.OfType<ListView>().SelectMany(l => l.Items.Cast<ListViewItem>()).Select(i => i.SubItems[1].Text + "@" + i.SubItems[2].Text));
+                    dialog.Close();
+                };
+                timer.Start();
+                Field<Button>("button_show").PerformClick();
+                form.Close();
+            }
+            Assert.Equal("alice@pc1", shown);
         }
 
         [Fact]
