@@ -65,19 +65,19 @@ namespace GarroRen
 			}
 
 			var area = chart.ChartAreas[0];
-			// Assumes the area holds an axis with this AxisName; otherwise axe is null and the
+			// Assumes the area holds an axis with this AxisName; otherwise axis is null and the
 			// next assignment throws.
-			var axe = TargetAxis(area);
+			var axis = TargetAxis(area);
 			if (UseDefaultValue)
 			{
-				axe.Minimum = AxisMin;
-				axe.Maximum = AxisMax;
-				axe.IntervalType = DefaultAxisInterval.IntervalType;
-				axe.Interval = DefaultAxisInterval.Value;
+				axis.Minimum = AxisMin;
+				axis.Maximum = AxisMax;
+				axis.IntervalType = DefaultAxisInterval.IntervalType;
+				axis.Interval = DefaultAxisInterval.Value;
 
-				axe.LabelStyle.IntervalType = DefaultLabelStyleIntervalType;
-				axe.LabelStyle.Interval = DefaultLabelStyleInterval;
-				axe.LabelStyle.Format = DefaultLabelStyleFormat;
+				axis.LabelStyle.IntervalType = DefaultLabelStyleIntervalType;
+				axis.LabelStyle.Interval = DefaultLabelStyleInterval;
+				axis.LabelStyle.Format = DefaultLabelStyleFormat;
 
 				ChartUtilities.SetChartTitlePage(chart, -1, -1);
 			}
@@ -98,27 +98,27 @@ namespace GarroRen
 					}
 				}
 
-				axe.Minimum = min;
+				axis.Minimum = min;
 				// The window spans one full AxisRange, e.g. Month 1 from a start of 1 March ends
 				// at 1 April.
-				axe.Maximum = AxisRange.NextValue(min);
-				axe.IntervalType = AxisInterval.IntervalType;
-				axe.Interval = AxisInterval.Value;
+				axis.Maximum = AxisRange.NextValue(min);
+				axis.IntervalType = AxisInterval.IntervalType;
+				axis.Interval = AxisInterval.Value;
 
-				axe.LabelStyle.IntervalType = axe.IntervalType;
-				axe.LabelStyle.Interval = axe.Interval;
-				axe.LabelStyle.Angle = -90;
-				switch (axe.IntervalType)
+				axis.LabelStyle.IntervalType = axis.IntervalType;
+				axis.LabelStyle.Interval = axis.Interval;
+				axis.LabelStyle.Angle = -90;
+				switch (axis.IntervalType)
 				{
 					case DateTimeIntervalType.Months:
-						axe.LabelStyle.Format = "yyyy/MM";
+						axis.LabelStyle.Format = "yyyy/MM";
 						break;
 					case DateTimeIntervalType.Days:
 					case DateTimeIntervalType.Weeks:
-						axe.LabelStyle.Format = "yyyy/MM/dd";
+						axis.LabelStyle.Format = "yyyy/MM/dd";
 						break;
 					default:
-						axe.LabelStyle.Format = "MM/dd HH:mm";
+						axis.LabelStyle.Format = "MM/dd HH:mm";
 						break;
 				}
 
@@ -127,17 +127,17 @@ namespace GarroRen
 				ChartUtilities.SetChartTitlePage(chart, Position / AxisRange.Value, pageCount);
 			}
 
-			// AxeのMajorGrid及びMajorTickMarkは設定済みのAxeに応じるように更新
-			if (!double.IsNaN(axe.MajorGrid.Interval))
+			// AxisのMajorGrid及びMajorTickMarkは設定済みのAxisに応じるように更新
+			if (!double.IsNaN(axis.MajorGrid.Interval))
 			{
-				axe.MajorGrid.Interval = axe.LabelStyle.Interval;
-				axe.MajorGrid.IntervalType = axe.LabelStyle.IntervalType;
+				axis.MajorGrid.Interval = axis.LabelStyle.Interval;
+				axis.MajorGrid.IntervalType = axis.LabelStyle.IntervalType;
 			}
 
-			if (!double.IsNaN(axe.MajorTickMark.Interval))
+			if (!double.IsNaN(axis.MajorTickMark.Interval))
 			{
-				axe.MajorTickMark.Interval = axe.LabelStyle.Interval;
-				axe.MajorTickMark.IntervalType = axe.LabelStyle.IntervalType;
+				axis.MajorTickMark.Interval = axis.LabelStyle.Interval;
+				axis.MajorTickMark.IntervalType = axis.LabelStyle.IntervalType;
 			}
 		}
 

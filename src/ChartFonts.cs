@@ -258,7 +258,6 @@ namespace GarroRen
         /// </summary>
         internal void SaveSettings()
         {
-            FontConverter converter = new FontConverter();
             Properties.Settings setting = Properties.Settings.Default;
 
             // フォント
@@ -287,31 +286,29 @@ namespace GarroRen
 
             // 縦軸と横軸を入れ替えるかどうか
             Axis axisHorizontal, axisVertical;
-            // The mapping from chart axes to horizontal and vertical settings is crossed on
-            // purpose. HorizontalAxis* is read from axisVertical and VerticalAxis* from
-            // axisHorizontal, so the values line up with how ToChart writes them back. Change this
-            // together with ToChart and FromChart, or fonts will land on the wrong axis.
+            // The horizontal and vertical settings follow the axes as drawn, as in ToChart and
+            // FromChart: a Bar or RangeBar chart draws its X axis vertically.
             if (ChartUtilities.IsXAxisVertical(chart)) {
-                // 横向き棒グラフ以外
-                axisHorizontal = chart.ChartAreas[0].AxisX;
-                axisVertical = chart.ChartAreas[0].AxisY;
+                // 横向き棒グラフ
+                axisVertical = chart.ChartAreas[0].AxisX;
+                axisHorizontal = chart.ChartAreas[0].AxisY;
             }
             else {
-                // 横向き棒グラフ
-                axisHorizontal = chart.ChartAreas[0].AxisY;
-                axisVertical = chart.ChartAreas[0].AxisX;
+                // 横向き棒グラフ以外
+                axisVertical = chart.ChartAreas[0].AxisY;
+                axisHorizontal = chart.ChartAreas[0].AxisX;
             }       // if-else
 
             // Only empty slots are filled, so fonts already loaded from user settings win over the
             // chart's current fonts.
-            if (HorizontalAxisTitleFont == null) HorizontalAxisTitleFont = axisVertical.TitleFont;
-            if (VerticalAxisTitleFont == null) VerticalAxisTitleFont = axisHorizontal.TitleFont;
-            if (HorizontalAxisLabelFont == null) HorizontalAxisLabelFont = axisVertical.LabelStyle.Font;
-            if (VerticalAxisLabelFont == null) VerticalAxisLabelFont = axisHorizontal.LabelStyle.Font;
+            if (HorizontalAxisTitleFont == null) HorizontalAxisTitleFont = axisHorizontal.TitleFont;
+            if (VerticalAxisTitleFont == null) VerticalAxisTitleFont = axisVertical.TitleFont;
+            if (HorizontalAxisLabelFont == null) HorizontalAxisLabelFont = axisHorizontal.LabelStyle.Font;
+            if (VerticalAxisLabelFont == null) VerticalAxisLabelFont = axisVertical.LabelStyle.Font;
 
             // ラベルの自動フィッティング
-            if (HorizontalAxisLabelAutoFit.Minimum < 0.0001) HorizontalAxisLabelAutoFit = new ChartAutoFitLabel(axisVertical);
-            if (VerticalAxisLabelAutoFit.Minimum < 0.0001) VerticalAxisLabelAutoFit = new ChartAutoFitLabel(axisHorizontal);
+            if (HorizontalAxisLabelAutoFit.Minimum < 0.0001) HorizontalAxisLabelAutoFit = new ChartAutoFitLabel(axisHorizontal);
+            if (VerticalAxisLabelAutoFit.Minimum < 0.0001) VerticalAxisLabelAutoFit = new ChartAutoFitLabel(axisVertical);
 
             // Legend
             // No Legendの場合は存在しないことがあるのでチェック
@@ -330,26 +327,26 @@ namespace GarroRen
             // 縦軸と横軸を入れ替えるかどうか
             Axis axisHorizontal, axisVertical;
             if (ChartUtilities.IsXAxisVertical(chart)) {
-                // 横向き棒グラフ以外
-                axisHorizontal = chart.ChartAreas[0].AxisX;
-                axisVertical = chart.ChartAreas[0].AxisY;
+                // 横向き棒グラフ
+                axisVertical = chart.ChartAreas[0].AxisX;
+                axisHorizontal = chart.ChartAreas[0].AxisY;
             }
             else {
-                // 横向き棒グラフ
-                axisHorizontal = chart.ChartAreas[0].AxisY;
-                axisVertical = chart.ChartAreas[0].AxisX;
+                // 横向き棒グラフ以外
+                axisVertical = chart.ChartAreas[0].AxisY;
+                axisHorizontal = chart.ChartAreas[0].AxisX;
             }       // if-else
 
-            // This uses the same crossed mapping as ComplementFromChart. After ToChart, calling
+            // This uses the same mapping as ComplementFromChart. After ToChart, calling
             // FromChart gives back the same values.
-            HorizontalAxisTitleFont = axisVertical.TitleFont;
-            VerticalAxisTitleFont = axisHorizontal.TitleFont;
-            HorizontalAxisLabelFont = axisVertical.LabelStyle.Font;
-            VerticalAxisLabelFont = axisHorizontal.LabelStyle.Font;
+            HorizontalAxisTitleFont = axisHorizontal.TitleFont;
+            VerticalAxisTitleFont = axisVertical.TitleFont;
+            HorizontalAxisLabelFont = axisHorizontal.LabelStyle.Font;
+            VerticalAxisLabelFont = axisVertical.LabelStyle.Font;
 
             // ラベルの自動フィッティング
-            HorizontalAxisLabelAutoFit = new ChartAutoFitLabel(axisVertical);
-            VerticalAxisLabelAutoFit = new ChartAutoFitLabel(axisHorizontal);
+            HorizontalAxisLabelAutoFit = new ChartAutoFitLabel(axisHorizontal);
+            VerticalAxisLabelAutoFit = new ChartAutoFitLabel(axisVertical);
 
             // Legend
             // No Legendの場合は存在しないことがあるのでチェック
@@ -371,12 +368,12 @@ namespace GarroRen
             // The arrays are built so that axisVertical holds the axes read into Vertical* by
             // FromChart. A FromChart/ToChart round trip therefore leaves every axis unchanged.
             if (ChartUtilities.IsXAxisVertical(chart)) {
-                // 横向き棒グラフ以外
+                // 横向き棒グラフ
                 axisVertical = new Axis[] { chart.ChartAreas[0].AxisX, chart.ChartAreas[0].AxisX2 };
                 axisHorizontal = new Axis[] { chart.ChartAreas[0].AxisY, chart.ChartAreas[0].AxisY2 };
             }
             else {
-                // 横向き棒グラフ
+                // 横向き棒グラフ以外
                 axisVertical = new Axis[] { chart.ChartAreas[0].AxisY, chart.ChartAreas[0].AxisY2 };
                 axisHorizontal = new Axis[] { chart.ChartAreas[0].AxisX, chart.ChartAreas[0].AxisX2 };
             }       // if-else

@@ -25,24 +25,24 @@ namespace GarroRen
         /// </summary>
         internal DateTime NextValue(DateTime time, int range)
         {
-            DateTime timePlusRage = time;
+            DateTime timePlusRange = time;
             switch (Unit)
             {
                 case ShowResultSettings.Unit.Hour:
-                    timePlusRage = time.AddHours(range);
+                    timePlusRange = time.AddHours(range);
                     break;
                 case ShowResultSettings.Unit.Day:
-                    timePlusRage = time.AddDays(range);
+                    timePlusRange = time.AddDays(range);
                     break;
                 case ShowResultSettings.Unit.Week:
                     // A week is taken as exactly seven days.
-                    timePlusRage = time.AddDays(range * 7);
+                    timePlusRange = time.AddDays(range * 7);
                     break;
                 case ShowResultSettings.Unit.Month:
-                    timePlusRage = time.AddMonths(range);
+                    timePlusRange = time.AddMonths(range);
                     break;
             }
-            return timePlusRage;
+            return timePlusRange;
         }
 
         internal DateTime NextValue(DateTime time) { return NextValue(time, Value); }

@@ -289,7 +289,7 @@ namespace GarroRen
             List<int> deniedResults = new List<int>();
 
             var tmpUsageStartIndex = usageStartIndex;
-            var tmpDenieidStartIndex = deniedStartIndex;
+            var tmpDeniedStartIndex = deniedStartIndex;
             var tmpTime = startBorder;
             // If start lies in the same bucket as startBorder, the first step begins at start
             // itself; later steps land on whole borders.
@@ -334,7 +334,7 @@ namespace GarroRen
                     usageResults.Add(tmpResult);
                 }
 
-                if (tmpDenieidStartIndex < 0)
+                if (tmpDeniedStartIndex < 0)
                 {
                     //拒否データがなくてdeniedStartIndex <= 0の場合のみここに入る
                     deniedResults.Add(0);
@@ -344,9 +344,9 @@ namespace GarroRen
                     // Counts denials up to the bucket border. The shared index keeps moving
                     // forward, so each denial is counted in one bucket only.
                     int tmpResult = 0;
-                    for (; tmpDenieidStartIndex <= deniedEndIndex; tmpDenieidStartIndex++)
+                    for (; tmpDeniedStartIndex <= deniedEndIndex; tmpDeniedStartIndex++)
                     {
-                        DateTime denied = this.deniedList[tmpDenieidStartIndex];
+                        DateTime denied = this.deniedList[tmpDeniedStartIndex];
                         if (tmpBorder < denied)
                         {
                             break;
@@ -477,10 +477,10 @@ namespace GarroRen
         {
             var spanDict = new Dictionary<User, UsageByUser>();
             var userUsageDict = new Dictionary<User, DateTime>();
-            var userDict = new HashSet<User>();
+            var seenUsers = new HashSet<User>();
 
             //ユーザーごとの時間帯を作る
-            bool showWarn;
+            bool seenBefore;
             foreach (ChangeUserUsage usage in this.userUsageList)
             {
                 // Events before start are skipped, so any session open at start shows up only
@@ -493,14 +493,14 @@ namespace GarroRen
                 {
                     continue;
                 }
-                // showWarn is true when this user already had an event in range.
-                showWarn = userDict.Contains(usage.User);
-                userDict.Add(usage.User);
+                // seenBefore is true when this user already had an event in range.
+                seenBefore = seenUsers.Contains(usage.User);
+                seenUsers.Add(usage.User);
 
                 // Past end, only a user's first event is still processed, and only if it is a
                 // return. It closes a session that crosses end and has no earlier event in range,
                 // using start as its open time and end as its close time.
-                if ((end < usage.Time) && (showWarn || usage.InUse))
+                if ((end < usage.Time) && (seenBefore || usage.InUse))
                 {
                     continue;
                 }

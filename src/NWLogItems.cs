@@ -169,25 +169,25 @@ namespace GarroRen
 
         internal void Add(string logLine)
         {
-            string[] items = logLine.Split(',');
+            string[] fields = logLine.Split(',');
             // Lines without exactly 6 comma-separated fields are dropped, including any field that
             // itself contains a comma.
-            if (items == null || items.Length != 6)
+            if (fields == null || fields.Length != 6)
             {
                 return;
             }
             NWLogItem lineItem = new NWLogItem();
-            lineItem.Time = toDateTime(items[0], items[1]);
+            lineItem.Time = toDateTime(fields[0], fields[1]);
             if (lineItem.Time.Year < 1900)
             {
                 return;
             }
             // An unparseable action leaves default(Action). Analyze ignores that value unless it
             // matches one of the handled cases.
-            Action.TryParse(items[2], out Action action);
+            Action.TryParse(fields[2], out Action action);
             lineItem.Action = action;
-            lineItem.Feature = GetFeature(items[3], items[4]);
-            lineItem.User = GetUser(items[5]);
+            lineItem.Feature = GetFeature(fields[3], fields[4]);
+            lineItem.User = GetUser(fields[5]);
             this.items.Add(lineItem);
         }
 

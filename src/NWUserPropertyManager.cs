@@ -52,15 +52,15 @@ namespace GarroRen
             var retVals = values.ToArray();
             // "@pc" is a computer key, "user" a user key, and "user@pc" fills all three maps. For
             // example, "alice@ws1" is also stored under "alice" and "ws1".
-            var index2 = name.IndexOf('@');
-            if (index2 == 0)
+            var atIndex = name.IndexOf('@');
+            if (atIndex == 0)
             {
                 // Add throws on a duplicate key; the exception is swallowed, so the first row for
                 // a name wins.
                 try { propertiesByComputerName.Add(name.Substring(1), retVals); }
                 catch { }
             }
-            else if (index2 < 0)
+            else if (atIndex < 0)
             {
                 try { propertiesByUserName.Add(name, retVals); }
                 catch { }

@@ -308,10 +308,10 @@ namespace GarroRen
             {
                 if (lastdata.IsOpen)
                 {
-                    if (lastdata.GetWindowRectangle(out var Rectangle))
+                    if (lastdata.GetWindowRectangle(out var rect))
                     {
-                        Location = Rectangle.Location;
-                        Size = Rectangle.Size;
+                        Location = rect.Location;
+                        Size = rect.Size;
                     }
 
                     // The paper kind is stored by enum name (see SaveLastData), so it is parsed

@@ -16,24 +16,24 @@ namespace GarroRen
             // with current settings.
             SettingsUtilities.Upgrade();
 
-            var NWLogAnalyzer = new NWLogAnalyzer();
-            var SelectLogFilesForm = new SelectLogFilesForm();
-            if (SelectLogFilesForm.ShowDialog() == DialogResult.OK)
+            var nwLogAnalyzer = new NWLogAnalyzer();
+            var selectLogFilesForm = new SelectLogFilesForm();
+            if (selectLogFilesForm.ShowDialog() == DialogResult.OK)
             {
-                NWLogAnalyzer.IsAnalyze = SelectLogFilesForm.IsAnalyze;
-                NWLogAnalyzer.LogFiles = SelectLogFilesForm.LogFiles;
+                nwLogAnalyzer.IsAnalyze = selectLogFilesForm.IsAnalyze;
+                nwLogAnalyzer.LogFiles = selectLogFilesForm.LogFiles;
                 // Analysis runs only when requested; otherwise the result window opens with
                 // whatever Result holds unanalyzed.
-                if (SelectLogFilesForm.IsAnalyze)
+                if (selectLogFilesForm.IsAnalyze)
                 {
-                    if (!NWLogAnalyzer.Analyze(SelectLogFilesForm.Text))
+                    if (!nwLogAnalyzer.Analyze(selectLogFilesForm.Text))
                     {
                         // Exit before Application.Run, so no window opens after a failed analysis.
                         Application.Exit();
                         return;
                     }
                 }
-                Application.Run(new ShowResultForm(NWLogAnalyzer.Result));
+                Application.Run(new ShowResultForm(nwLogAnalyzer.Result));
             }
             else
             {

@@ -117,8 +117,8 @@ namespace GarroRen
                 {
                     // Each part is a single page or a range "a-b" with exactly one hyphen.
                     // Negative numbers cannot be written.
-                    int cindex = part.Count(c => c == '-');
-                    switch (cindex)
+                    int hyphenCount = part.Count(c => c == '-');
+                    switch (hyphenCount)
                     {
                         case 0:
                             SetTargetPagesResult result = this.addPageString(pages, part, pageCount);
