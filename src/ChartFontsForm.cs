@@ -88,7 +88,7 @@ namespace GarroRen
                     if (lastData.GetUInt(LastData_AutoFitH, out u))
                     {
                         // Any nonzero stored value means on.
-                        bool b = u == 0 ? false : true;
+                        bool b = u != 0;
                         autoFit.IsAutoFit = b;
                         this.checkBox_horizontalLabelAutoFit.Checked = b;
                     }
@@ -107,7 +107,7 @@ namespace GarroRen
                     autoFit = Fonts.VerticalAxisLabelAutoFit;
                     if (lastData.GetUInt(LastData_AutoFitV, out u))
                     {
-                        bool b = u == 0 ? false : true;
+                        bool b = u != 0;
                         autoFit.IsAutoFit = b;
                         this.checkBox_verticalLabelAutoFit.Checked = b;
                     }

@@ -121,14 +121,14 @@ namespace GarroRen
         {
             // Example: Maximum 99 and LargeChange 25 give ceil(100 / 25) = 4 pages; the result is
             // never below 1.
-            return Math.Max((int)Math.Ceiling((scrollBar.Maximum + 1) / (double)scrollBar.LargeChange), 1); ;
+            return Math.Max((int)Math.Ceiling((scrollBar.Maximum + 1) / (double)scrollBar.LargeChange), 1);
         }
 
         internal static int GetPage(ScrollBar scrollBar)
         {
             // The page is 1-based: Value 0 with LargeChange 25 gives page 1, Value 25 gives page
             // 2.
-            return Math.Max((int)Math.Ceiling((scrollBar.Value + 1) / (double)scrollBar.LargeChange), 1); ;
+            return Math.Max((int)Math.Ceiling((scrollBar.Value + 1) / (double)scrollBar.LargeChange), 1);
         }
 
         // ページごとに出力するためのチャートの画像を作成

@@ -160,10 +160,8 @@ namespace GarroRen
         {
             // If parsing fails, the value stays at DateTime.MinValue (year 1), and Add rejects
             // that through its year check.
-            DateTime date = new DateTime();
-            DateTime.TryParse(dateString, out date);
-            DateTime time = new DateTime();
-            DateTime.TryParse(timeString, out time);
+            DateTime.TryParse(dateString, out DateTime date);
+            DateTime.TryParse(timeString, out DateTime time);
             return date.Add(time.TimeOfDay);
         }
 

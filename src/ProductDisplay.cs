@@ -13,8 +13,7 @@ namespace GarroRen
         {
             dispDict = new Dictionary<FeatureKey, FeatureDisplay>();
  
-            int curIndex = 0;
-            curIndex = 1000;   //override (ignore) setting file
+            int curIndex = 1000;   //override (ignore) setting file
  
             foreach (string line in Settings.Default.ProductDisplay)
             {

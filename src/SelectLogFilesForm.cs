@@ -141,16 +141,13 @@ namespace GarroRen
                 }
                 // Earlier entries are cleared first. A shorter list then leaves no higher-numbered
                 // pairs for LoadLastData to read back.
-                lastData.RemoveValues("Path");
-                lastData.RemoveValues("Checked");
+                lastData.RemoveValues(LastDataPathNameStartWith);
+                lastData.RemoveValues(LastDataCheckedNameStartWith);
                 int index = 0;
                 foreach (ListViewItem item in listView_log.Items)
                 {
-                    String name;
-                    name = String.Format("Path{0}", index);
-                    lastData.SetString(name, item.Text);
-                    name = String.Format("Checked{0}", index);
-                    lastData.SetDWord(name, (item.Checked ? 1 : 0));
+                    lastData.SetString(GetLastDataPathName(index), item.Text);
+                    lastData.SetDWord(GetLastDataCheckedName(index), (item.Checked ? 1 : 0));
                     index++;
                 }
             }

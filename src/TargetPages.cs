@@ -43,7 +43,6 @@ namespace GarroRen
         {
             // Fills SpecifiedPages with every zero-based index from 0 to pageCount - 1. With a
             // pageCount of 0 or less it stays empty.
-            this.SpecifiedPages.Clear();
             this.TargetPage = TargetPage.All;
             this.SpecifiedPages.Clear();
             for (int i = 0; i < pageCount; i++)
