@@ -210,9 +210,9 @@ namespace GarroRen
                 return;
             }
             // ヘッダを含めたリストの左上と右下から、ヘッダを含まないチェックボックスの矩形を求める
-            Rectangle headerRect = GetItemRect(Items.Count - 1, ItemBoundsPortion.Icon);
-            checksRect.Width = headerRect.X - 1;
-            checksRect.Height = headerRect.Y + headerRect.Height;
+            Rectangle lastIconRect = GetItemRect(Items.Count - 1, ItemBoundsPortion.Icon);
+            checksRect.Width = lastIconRect.X - 1;
+            checksRect.Height = lastIconRect.Y + lastIconRect.Height;
 
             // チェックボックスの矩形に含まれていないクリックならば、チェックの状態を退避しておく
             if (!checksRect.Contains(e.Location))
