@@ -72,9 +72,9 @@ namespace GarroRen
             {
                 // DateTime.MaxValue remains when there are no features or none has data.
                 DateTime result = DateTime.MaxValue;
-                foreach (var features in this.resultDict)
+                foreach (var featurePair in this.resultDict)
                 {
-                    var time = features.Value.FirstLoggedTime;
+                    var time = featurePair.Value.FirstLoggedTime;
                     if (time < result)
                     {
                         result = time;
@@ -92,9 +92,9 @@ namespace GarroRen
             {
                 // DateTime.MinValue remains when there are no features or none has data.
                 DateTime result = DateTime.MinValue;
-                foreach (var features in this.resultDict)
+                foreach (var featurePair in this.resultDict)
                 {
-                    var time = features.Value.LastLoggedTime;
+                    var time = featurePair.Value.LastLoggedTime;
                     if (time > result)
                     {
                         result = time;
@@ -112,9 +112,9 @@ namespace GarroRen
             // The HashSet removes users who appear in several features or several events.
             HashSet<User> result = new HashSet<User>();
 
-            foreach (var features in this.resultDict)
+            foreach (var featurePair in this.resultDict)
             {
-                result.UnionWith(features.Value.GetLoggedUsers());
+                result.UnionWith(featurePair.Value.GetLoggedUsers());
             }
 
             return result.ToArray();

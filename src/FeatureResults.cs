@@ -370,21 +370,21 @@ namespace GarroRen
         /// <summary>
         /// spanを加算する
         /// </summary>
-        /// <param name="spanList">spanリスト</param>
+        /// <param name="totalDict">合計ディクショナリ</param>
         /// <param name="user">ユーザー</param>
         /// <param name="start">開始日</param>
         /// <param name="end">終了日</param>
-        private void AddSpan(Dictionary<User, UserTotalUsage> spanList, User user, DateTime start, DateTime end)
+        private void AddSpan(Dictionary<User, UserTotalUsage> totalDict, User user, DateTime start, DateTime end)
         {
             // Adds the duration to the user's running total, or creates the total on the user's
             // first span.
-            if (spanList.TryGetValue(user, out UserTotalUsage result))
+            if (totalDict.TryGetValue(user, out UserTotalUsage result))
             {
                 result.Span += end - start;
             }
             else
             {
-                spanList[user] = new UserTotalUsage(user, end - start);
+                totalDict[user] = new UserTotalUsage(user, end - start);
             }
         }
         /// <summary>

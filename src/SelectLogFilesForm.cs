@@ -121,9 +121,8 @@ namespace GarroRen
         }
 
         /// <summary>
-        /// Entries are saved as numbered pairs, Path0/Checked0, Path1/Checked1 and so on. The names
-        /// must match GetLastDataPathName and GetLastDataCheckedName, or LoadLastData will not find
-        /// them.
+        /// Entries are saved as numbered pairs, Path0/Checked0, Path1/Checked1 and so on, under the
+        /// names that LoadLastData reads through GetLastDataPathName and GetLastDataCheckedName.
         /// </summary>
         private void SaveLastData()
         {
