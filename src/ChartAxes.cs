@@ -157,12 +157,12 @@ namespace GarroRen
 			var curMax = hScrollBar.Maximum + hScrollBar.LargeChange;
 
 			var endPos = AxisMin;
-			var wkMax = 0;
+			var maxPosition = 0;
 			// Counts how many one-unit steps the start can move while a full window still ends
 			// before AxisMax.
 			while (AxisRange.NextValue(endPos) < AxisMax)
 			{
-				wkMax++;
+				maxPosition++;
 				endPos = AxisRange.NextValue(endPos, 1);
 			}
 
@@ -171,13 +171,13 @@ namespace GarroRen
 			hScrollBar.LargeChange = AxisRange.Value;
 			// Maximum includes LargeChange - 1 because a WinForms scroll bar only reaches Maximum
 			// - LargeChange + 1 by the user.
-			hScrollBar.Maximum = (wkMax + AxisRange.Value - 1);
+			hScrollBar.Maximum = (maxPosition + AxisRange.Value - 1);
 
 			if (curValue > 0 && hScrollBar.Maximum > 0)
 			{
 				// Rescales the old value proportionally, e.g. value 5 of extent 10 with 8 steps
 				// and LargeChange 2 gives 5.
-				var curPos = (int)(curValue / (double)curMax * (wkMax + hScrollBar.LargeChange));
+				var curPos = (int)(curValue / (double)curMax * (maxPosition + hScrollBar.LargeChange));
 				hScrollBar.Value = curPos;
 				Position = curPos;
 			}

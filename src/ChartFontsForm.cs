@@ -151,10 +151,10 @@ namespace GarroRen
                     for (int i = 0; i < dataGridView1.RowCount; ++i)
                     {
                         DataGridViewCellCollection cells = dataGridView1.Rows[i].Cells;
-                        object value0 = cells[ColumnFontName].Value;
-                        object value1 = cells[ColumnSize].Value;
-                        lastData.SetString(LastData_FontName + i.ToString(), value0.ToString());
-                        lastData.SetDWord(LastData_FontSize + i.ToString(), value1);
+                        object fontName = cells[ColumnFontName].Value;
+                        object fontSize = cells[ColumnSize].Value;
+                        lastData.SetString(LastData_FontName + i.ToString(), fontName.ToString());
+                        lastData.SetDWord(LastData_FontSize + i.ToString(), fontSize);
                     }
 
                     bool b = this.checkBox_horizontalLabelAutoFit.Checked;
