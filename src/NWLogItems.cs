@@ -18,11 +18,11 @@ namespace GarroRen
         {
             if (!string.IsNullOrEmpty(name))
             {
-                int ii = name.IndexOf('@');
-                if (ii > 0)
+                int atIndex = name.IndexOf('@');
+                if (atIndex > 0)
                 {
-                    ComputerName = name.Substring(ii + 1);
-                    UserName = name.Substring(0, ii);
+                    ComputerName = name.Substring(atIndex + 1);
+                    UserName = name.Substring(0, atIndex);
                 }
                 else
                 {
